@@ -5,7 +5,7 @@ namespace ObdeTec.UserApp.Core
         /// <summary>
         /// Trailing slash matters, since relative request paths resolve against this base.
         /// </summary>
-        public const string HostUrl = "https://api.shop.example/api/";
+        public static readonly string HostUrl = System.Environment.GetEnvironmentVariable("HOST_URL") ?? "https://api.shop.example/api/";
         public const string WechatAppId = "YOUR_WECHAT_APP_ID";
         public const string WechatAppKey = "YOUR_WECHAT_APP_KEY";
         public const string WechatPartnerId = "YOUR_WECHAT_PARTNER_ID";

@@ -1,4 +1,3 @@
-using ObdeTec.UserApp.Core.Request;
 using System;
 using System.Text;
 
