@@ -41,8 +41,8 @@ namespace ObdeTec.StandIn
             {
                 var vin = r["vin"];
                 var car = vin != ""
-                    ? r.Store.Cars.Find(c => r.Store.Vins[c.Index] == vin)
-                    : r.Store.Cars.Find(c => c.Index == r.Id("index"));
+                    ? r.Store.CarByVin(vin)
+                    : r.Store.Car(r.Id("index"));
                 return car == null ? ApiResult.Fail("Car does not exist", ApiResultStatus.NonExists) : ApiResult.Success(car);
             }, false);
             StandIn.Api(app, store, "Car/GetScheduleRules", r => ApiResult.Success(r.Store.Rules), false);
@@ -80,7 +80,7 @@ namespace ObdeTec.StandIn
         /// </summary>
         private static OrderInfo CurrentOrderByVin(Req r)
         {
-            var car = r.Store.Cars.Find(c => r.Store.Vins[c.Index] == r["vin"]);
+            var car = r.Store.CarByVin(r["vin"]);
             return car == null ? null : r.Store.Orders.Find(o => o.CarId == car.Index && o.MemberId == r.Member.Index
                 && (o.Status == OrderStatus.InService || o.Status == OrderStatus.InReturn));
         }
@@ -91,7 +91,7 @@ namespace ObdeTec.StandIn
                 return OrderRoutes.NoOrder();
             if (order.Status != OrderStatus.InService && order.Status != OrderStatus.InReturn)
                 return ApiResult.Fail("The car is not in use on this order", ApiResultStatus.Invalid);
-            var car = r.Store.Cars.Find(c => c.Index == order.CarId);
+            var car = r.Store.Car(order.CarId);
             car.IsLocked = locked;
             r.Store.Tracks.Add((order.Index, DateTime.Now, new CarTrackingInfo { LocationX = car.LocationX, LocationY = car.LocationY, Address = car.NowAddress, Mileage = car.Speed }));
             order.EditDate = DateTime.Now;

@@ -15,7 +15,7 @@ namespace ObdeTec.StandIn
         {
             StandIn.Api(app, store, "Order/OrderCar", r =>
             {
-                var car = r.Store.Cars.Find(c => c.Index == r.Id("car"));
+                var car = r.Store.Car(r.Id("car"));
                 if (car == null || !car.Available)
                     return ApiResult.Fail("The car is not available", ApiResultStatus.Invalid);
                 Enum.TryParse<RentalCarType>(r["type"], out var type);
@@ -23,7 +23,7 @@ namespace ObdeTec.StandIn
             });
             StandIn.Api(app, store, "Car/UseCar", r =>
             {
-                var car = r.Store.Cars.Find(c => c.Index == r.Id("car"));
+                var car = r.Store.Car(r.Id("car"));
                 if (car == null)
                     return ApiResult.Fail("Car does not exist", ApiResultStatus.NonExists);
                 var order = r.Store.Orders.Find(o => o.CarId == car.Index && o.MemberId == r.Member.Index && o.Status == OrderStatus.PreOrder);
@@ -44,7 +44,7 @@ namespace ObdeTec.StandIn
             {
                 order.Status = OrderStatus.Canceled;
                 order.EditDate = DateTime.Now;
-                var car = r.Store.Cars.Find(c => c.Index == order.CarId);
+                var car = r.Store.Car(order.CarId);
                 car.Available = true;
                 return ApiResult.Success();
             }));
@@ -155,7 +155,7 @@ namespace ObdeTec.StandIn
             order.Rentlens = $"{minutes / 60:00}:{minutes % 60:00}";
             order.Cost = order.ActualCost = cost + surcharge;
             var parking = r.Store.Parking(r.Store.ParkingOfOrder(order));
-            var car = r.Store.Cars.Find(c => c.Index == order.CarId);
+            var car = r.Store.Car(order.CarId);
             if (parking != null)
             {
                 car.ParkingIndex = parking.Index;

@@ -72,13 +72,11 @@ namespace ObdeTec.StandIn
     /// </summary>
     public sealed class Req
     {
-        private readonly IFormCollection form;
-
         public Req(HttpContext http, IFormCollection form, Store store)
         {
             Http = http;
             Store = store;
-            this.form = form;
+            Form = form;
             var token = http.Request.Cookies[StandIn.CookieName];
             if (token != null && store.Sessions.TryGetValue(token, out var member))
                 Member = store.Members.Find(m => m.Index == member);
@@ -87,9 +85,9 @@ namespace ObdeTec.StandIn
         public HttpContext Http { get; }
         public Store Store { get; }
         public Member Member { get; }
-        public IFormCollection Form => form;
+        public IFormCollection Form { get; }
 
-        public string this[string key] => form.TryGetValue(key, out var value) ? value.ToString() : "";
+        public string this[string key] => Form.TryGetValue(key, out var value) ? value.ToString() : "";
 
         public Guid Id(string key) => Guid.TryParse(this[key], out var id) ? id : Guid.Empty;
 

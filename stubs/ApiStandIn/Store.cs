@@ -170,6 +170,10 @@ namespace ObdeTec.StandIn
 
         public ParkingInfo Parking(Guid index) => Counted(Parkings.Find(p => p.Index == index));
 
+        public CarInfo Car(Guid index) => Cars.Find(c => c.Index == index);
+
+        public CarInfo CarByVin(string vin) => Cars.Find(c => Vins[c.Index] == vin);
+
         /// <summary>
         /// The parking chosen for the order's return, else the one it was rented at.
         /// </summary>
