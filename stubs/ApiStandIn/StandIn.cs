@@ -4,6 +4,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -97,13 +98,14 @@ namespace ObdeTec.StandIn
             DateTime.TryParseExact(this[key], "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : (DateTime?)null;
 
         /// <summary>
-        /// Starts a session for the member: a random token in a plain name=value cookie on path /.
+        /// Starts a session for the member: a random base64 token, '=' padding and all, written as is
+        /// in a plain name=value cookie on path /.
         /// </summary>
         public void StartSession(Member member)
         {
-            var token = Guid.NewGuid().ToString("N");
+            var token = Convert.ToBase64String(RandomNumberGenerator.GetBytes(16));
             Store.Sessions[token] = member.Index;
-            Http.Response.Cookies.Append(StandIn.CookieName, token, new CookieOptions { Path = "/" });
+            Http.Response.Headers.Append("Set-Cookie", StandIn.CookieName + "=" + token + "; path=/");
         }
     }
 }

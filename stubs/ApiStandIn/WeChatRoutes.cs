@@ -1,6 +1,6 @@
 // Stand-in for WeChat's OAuth service (/sns/oauth2/access_token and /sns/userinfo), written from
-// its caller Client.WXGetAccessToken / WXGetUserInfo: success replies carry an errcode that reads
-// empty, failures an errcode and errmsg (shared/stand-in.md). Not the real service.
+// its caller Client.WXGetAccessToken / WXGetUserInfo: success replies carry no errcode, which the
+// caller reads as empty; failures an errcode and errmsg (shared/stand-in.md). Not the real service.
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -24,7 +24,7 @@ namespace ObdeTec.StandIn
                     store.WeChatTokens[token] = ids;
                 return Json(new
                 {
-                    errcode = "", access_token = token, expires_in = "7200", refresh_token = Guid.NewGuid().ToString("N"),
+                    access_token = token, expires_in = "7200", refresh_token = Guid.NewGuid().ToString("N"),
                     openid = ids.OpenId, scope = "snsapi_userinfo", unionid = ids.UnionId,
                 });
             });
@@ -36,7 +36,7 @@ namespace ObdeTec.StandIn
                         return Json(new { errcode = 40001, errmsg = "invalid credential, access_token is invalid or not latest" });
                 return Json(new
                 {
-                    errcode = "", nickname = "wx_" + ids.OpenId.Substring(1, 6), sex = "0", province = "", city = "", country = "CN",
+                    nickname = "wx_" + ids.OpenId.Substring(1, 6), sex = "0", province = "", city = "", country = "CN",
                     headimgurl = "", privilege = "", unionid = ids.UnionId, openid = ids.OpenId,
                 });
             });

@@ -27,6 +27,7 @@ namespace ObdeTec.Tests
             var member = await ClientManager.Client.SignIn(Store.DemoPhone, await Inbox(Store.DemoPhone), null);
             Assert.Equal(Store.DemoPhone, member.Phone);
             Assert.StartsWith("|+|session=", PreferenceStore.GetString(PreferencesName.Cookie));
+            Assert.EndsWith("==", PreferenceStore.GetString(PreferencesName.Cookie));
 
             var restored = new Client(new Uri(AppConsts.HostUrl));
             await restored.VerifyCookie();
@@ -316,6 +317,8 @@ namespace ObdeTec.Tests
             Assert.Equal("07", FormatUtil.TimeSpanFormat(7));
             Assert.Equal("42", FormatUtil.TimeSpanFormat(42));
             Assert.Equal("3.00", FormatUtil.MoneyFormat(3m));
+            Assert.Equal("3.46", FormatUtil.MoneyFormat(3.456m));
+            CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("de-DE");
             Assert.Equal("3.46", FormatUtil.MoneyFormat(3.456m));
         }
 

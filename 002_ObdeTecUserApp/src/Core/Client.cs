@@ -8,6 +8,7 @@ using Newtonsoft.Json.Linq;
 using System.Net;
 using System.Text;
 using System.IO;
+using System.Globalization;
 
 namespace ObdeTec.UserApp.Core
 {
@@ -40,18 +41,17 @@ namespace ObdeTec.UserApp.Core
 
 			if (!string.IsNullOrEmpty(cookie))
 			{
-				// The char-array overload splits on every '|' and '+' separately. A saved
-				// "|+|a=1|+|b=2" therefore yields empty entries between the cookies, and the check
-				// below skips them.
-				var cookies = cookie.Split("|+|".ToCharArray());
+				// Split on the whole "|+|" separator, so a '|' or '+' inside a value stays. A saved
+				// "|+|a=1|+|b=2" yields an empty first entry, and the check below skips it.
+				var cookies = cookie.Split(new[] { "|+|" }, StringSplitOptions.None);
 
 				foreach (var item in cookies)
 				{
 					if (item != "")
 					{
-						// The first piece is taken as the name and the second as the value. Each
-						// entry is expected to contain an '='.
-						var temp = item.Split('=');
+						// The name ends at the first '='; the rest, any '=' padding included, is the
+						// value. Each entry is expected to contain an '='.
+						var temp = item.Split(new[] { '=' }, 2);
                         Cookie c = new Cookie(temp[0], temp[1]);
                         // Restored cookies get a 30-day expiry counted from when this instance is
                         // built, not from when they were first saved.
@@ -118,9 +118,9 @@ namespace ObdeTec.UserApp.Core
             {
                 var json = await response.Content.ReadAsStringAsync();
                 var j = JsonConvert.DeserializeObject<JObject>(json);
-                // A reply counts as a success only when "errcode" renders as an empty string. Any
-                // other value is reported using the server's "errmsg" text.
-                if (string.IsNullOrEmpty(j.Value<JToken>("errcode").ToString()))
+                // A reply counts as a success when "errcode" is missing or renders as an empty
+                // string. Any other value is reported using the server's "errmsg" text.
+                if (string.IsNullOrEmpty(j.Value<JToken>("errcode")?.ToString()))
                 {
                     return JsonConvert.DeserializeObject<WXUnionToken>(json);
                 }
@@ -144,7 +144,7 @@ namespace ObdeTec.UserApp.Core
             {
                 var json = await response.Content.ReadAsStringAsync();
                 var j = JsonConvert.DeserializeObject<JObject>(json);
-                if (string.IsNullOrEmpty(j.Value<JToken>("errcode").ToString()))
+                if (string.IsNullOrEmpty(j.Value<JToken>("errcode")?.ToString()))
                 {
                     return JsonConvert.DeserializeObject<WXUserInfo>(json);
                 }
@@ -662,10 +662,10 @@ namespace ObdeTec.UserApp.Core
 		{
 			var content = new FormUrlEncodedContent(new Dictionary<string, string>
 			{
-				["startx"] = startx.ToString(),
-				["starty"] = starty.ToString(),
-				["endx"] = endx.ToString(),
-				["endy"] = endy.ToString()
+				["startx"] = startx.ToString(CultureInfo.InvariantCulture),
+				["starty"] = starty.ToString(CultureInfo.InvariantCulture),
+				["endx"] = endx.ToString(CultureInfo.InvariantCulture),
+				["endy"] = endy.ToString(CultureInfo.InvariantCulture)
 			});
 			var response = await HttpClient.PostAsync("Parking/GetParking", content);
 			var json = await response.Content.ReadAsStringAsync();
@@ -754,10 +754,10 @@ namespace ObdeTec.UserApp.Core
         {
             var content = new FormUrlEncodedContent(new Dictionary<string, string>
             {
-                ["startx"] = startx.ToString(),
-                ["starty"] = starty.ToString(),
-                ["endx"] = endx.ToString(),
-                ["endy"] = endy.ToString()
+                ["startx"] = startx.ToString(CultureInfo.InvariantCulture),
+                ["starty"] = starty.ToString(CultureInfo.InvariantCulture),
+                ["endx"] = endx.ToString(CultureInfo.InvariantCulture),
+                ["endy"] = endy.ToString(CultureInfo.InvariantCulture)
             });
             var response = await HttpClient.PostAsync("Parking/GetAvailableParking", content);
             var json = await response.Content.ReadAsStringAsync();
@@ -1756,7 +1756,7 @@ namespace ObdeTec.UserApp.Core
 		{
 			var pairs = new Dictionary<string, string>()
 			{
-				["cost"] = cost.ToString(),
+				["cost"] = cost.ToString(CultureInfo.InvariantCulture),
 				["source"] = source.ToString()
 			};
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace ObdeTec.UserApp.Core
 {
@@ -18,13 +19,13 @@ namespace ObdeTec.UserApp.Core
         }
         public static String MoneyFormat(decimal money)
         {
-            // Split on '.' assumes the current culture writes a dot; a comma separator always
-            // takes the ".00" branch.
-            string[] monery = money.ToString().Split('.');
+            // Written with the invariant culture, so the split on '.' holds whatever separator
+            // the device's culture uses, and the text always has a dot.
+            string[] monery = money.ToString(CultureInfo.InvariantCulture).Split('.');
             if (monery.Length > 1)
             {
-                // Rounds to two places, e.g. 3.456 gives 3.46; 3.5 stays "3.5".
-                return Math.Round(money, 2).ToString();
+                // Rounds to two places, e.g. 3.456 gives 3.46; 3.5 gives "3.50".
+                return Math.Round(money, 2).ToString("0.00", CultureInfo.InvariantCulture);
             }else
                 return monery[0]+".00" ;
         }
