@@ -51,8 +51,8 @@ namespace ObdeTec.UserApp.Core
 					{
 						// The name ends at the first '='; the rest, any '=' padding included, is the
 						// value. Each entry is expected to contain an '='.
-						var temp = item.Split(new[] { '=' }, 2);
-                        Cookie c = new Cookie(temp[0], temp[1]);
+						var nameAndValue = item.Split(new[] { '=' }, 2);
+                        Cookie c = new Cookie(nameAndValue[0], nameAndValue[1]);
                         // Restored cookies get a 30-day expiry counted from when this instance is
                         // built, not from when they were first saved.
                         c.Expires = DateTime.Now.AddDays(30);

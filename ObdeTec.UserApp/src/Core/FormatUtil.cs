@@ -21,13 +21,13 @@ namespace ObdeTec.UserApp.Core
         {
             // Written with the invariant culture, so the split on '.' holds whatever separator
             // the device's culture uses, and the text always has a dot.
-            string[] monery = money.ToString(CultureInfo.InvariantCulture).Split('.');
-            if (monery.Length > 1)
+            string[] moneyParts = money.ToString(CultureInfo.InvariantCulture).Split('.');
+            if (moneyParts.Length > 1)
             {
                 // Rounds to two places, e.g. 3.456 gives 3.46; 3.5 gives "3.50".
                 return Math.Round(money, 2).ToString("0.00", CultureInfo.InvariantCulture);
             }else
-                return monery[0]+".00" ;
+                return moneyParts[0]+".00" ;
         }
     }
 }
